@@ -16,7 +16,7 @@ public class HaveResourceAmountVictoryCondition : VictoryCondition
 
 	public override float FractionComplete
 	{
-		get { return Mathf.Min (1, m_level.GetResourceAmount (m_side, m_resourceType) / m_resourceAmount); }
+		get { return Mathf.Min (1, (float)m_level.GetResourceAmount (m_side, m_resourceType) / m_resourceAmount); }
 	}
 	public override string ProgressMessage
 	{

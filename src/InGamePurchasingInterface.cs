@@ -16,7 +16,7 @@ public class InGamePurchasingInterface : AsynchronousInterface
 
 	public InGamePurchasingInterface ()
 	{
-		AndroidMarketInterface.Initialise ();
+		AppstoreInterface.Initialise ();
 	}
 
 	public static bool HasPendingTransaction { get; private set; }
@@ -27,7 +27,7 @@ public class InGamePurchasingInterface : AsynchronousInterface
 	}
 	static bool ConnectionAvailable
 	{
-		get { return AndroidMarketInterface.NetworkAvailable (); }
+		get { return AppstoreInterface.NetworkAvailable (); }
 	}
 
 	public override void RemoveCallbacks ()
@@ -50,7 +50,7 @@ public class InGamePurchasingInterface : AsynchronousInterface
 
 	public static bool CanMakePayments ()
 	{
-		return (AndroidMarketInterface.CanMakePayments ());
+		return (AppstoreInterface.CanMakePayments ());
 	}
 
 	public static void RequestProducts ()
@@ -97,7 +97,7 @@ public class InGamePurchasingInterface : AsynchronousInterface
 	{
 		TransactionResultCallback = onResult;
 		HasPendingTransaction = true;
-		AndroidMarketInterface.BuyProduct (productsString);
+		AppstoreInterface.BuyProduct (productsString);
 		return true;
 	}
 

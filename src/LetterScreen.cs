@@ -68,6 +68,7 @@ public class LetterScreen : LevelBase
         try
         {
 			base.Awake();
+			m_pcAssetValues = GetComponent<PCAssetValues>();
         
 			if (NarrowPresentation)
 			{

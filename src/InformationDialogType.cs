@@ -1,0 +1,4 @@
+namespace UIDialogs
+{
+	public enum InformationDialogType { SocialNetworkingError, SocialNetworkingInput }
+}

@@ -1,0 +1,1 @@
+public enum LocalizedStoryStringID { Chap1_10_letter }

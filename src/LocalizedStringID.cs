@@ -1,0 +1,1 @@
+public enum LocalizedStringID { None, Profiles, Enter_Name, WrongCharactersProfile, SameProfileName }

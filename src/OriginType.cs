@@ -1,0 +1,1 @@
+public enum OriginType { TopLeft, TopRight, BottomLeft, BottomRight }

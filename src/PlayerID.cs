@@ -1,0 +1,1 @@
+public enum PlayerID { PlayerOne, PlayerTwo }

@@ -1,0 +1,1 @@
+public enum PowerType { RainOfSteel, Reinforce, SlayThemAll, Sustain }

@@ -1,0 +1,1 @@
+public enum ResourceType { Gold, Wood, Iron, Honour }

@@ -1,0 +1,1 @@
+public enum Side { Left = -1, Right = 1 }

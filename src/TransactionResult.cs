@@ -1,0 +1,1 @@
+public enum TransactionResult { Completed, Cancelled, Failed }
