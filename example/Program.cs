@@ -43,7 +43,8 @@ public static class Program
 			Scenes.Type(name, 12);
 			Scenes.Click(Scenes.Shown("menu_accept").ScreenRect);
 			PlayerProfile profile = ProfileManager.ActivePlayerProfile;
-			Console.WriteLine("\"" + name + "\": " + (profile == null ? "shows " + string.Join(" | ", Scenes.Texts()) : "profile " + profile.Name + " active, level loaded: " + Application.loadedLevelName));
+			string shown = string.Join(" | ", Scenes.Texts());
+			Console.WriteLine("\"" + name + "\": " + (shown.Length > 0 ? "shows " + shown : "no message") + (profile == null ? string.Empty : "; active profile " + profile.Name + ", level loaded: " + Application.loadedLevelName));
 		}
 	}
 

@@ -89,7 +89,7 @@ public class LevelBase : MonoBehaviour
 	/// <summary>
 	/// Shows the level's name in the middle of the screen, large or in the normal skin.
 	/// </summary>
-	public UILabel CreateLevelNamePresentation(string levelName, bool large)
+	public void CreateLevelNamePresentation(string levelName, bool large)
 	{
 		UILabel label = new UILabel(0f, 0f, 10f, (Texture)null, false, UIManager);
 		label.Text = levelName;
@@ -97,7 +97,6 @@ public class LevelBase : MonoBehaviour
 		label.SetSize(UIManager.UIWidth, UIManager.UIHeight);
 		label.TextRect = new Rect(0f, 0f, label.Width, label.Height);
 		label.Enabled = true;
-		return label;
 	}
 
 	/// <summary>
