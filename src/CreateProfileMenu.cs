@@ -304,7 +304,7 @@ class CreateProfileMenu : Menu
 
          m_inputBoxBackground.Position = m_basePosition;
 
-         if (Screen.height - TouchScreenKeyboard.area.y < (m_inputBoxBackground.Y + m_inputBoxBackground.Height))
+         if (Screen.height - TouchScreenKeyboard.area.y < (m_inputBoxBackground.Y + m_inputBoxBackground.Height) * scale)
          {
              // Lifts the box above the keyboard, but never above the title bar's bottom edge. The
              // work is done in screen pixels and then divided back by the scale.

@@ -169,7 +169,7 @@ public class LetterScreen : LevelBase
             {
                 m_ambience = Resources.Load(AmbienceResourceName, typeof(AudioClip)) as AudioClip;
            
-                if (m_ambience != null)
+                if (m_ambience != null && m_ambientAudioSource != null)
                 {
                     m_ambientAudioSource.clip = m_ambience;
                     m_ambientAudioSource.Play();
@@ -227,7 +227,7 @@ public class LetterScreen : LevelBase
             if (m_voiceover != null && m_automaticScroll )
             {
                 // Maps elapsed voiceover time to a 0..1 scroll fraction. The fraction is not
-                // clamped, so the text keeps moving past the minimum after the clip ends.
+                // clamped here; the inertia step below clamps the text to its limits each frame.
                 SetTextScroll(m_timeIntoVoiceOver/ m_voiceover.length);
                 m_timeIntoVoiceOver += dt;
             }

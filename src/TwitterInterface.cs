@@ -28,7 +28,7 @@ public class TwitterInterface : AsynchronousInterface
 	
 	public static void Tweet (ErrorHandler errorHandler)
 	{
-		// Replaces any earlier handler; only the latest caller hears about a login failure.
+		// Replaces any earlier handler; only the latest caller hears about a login or post failure.
 		ms_errorHandler = errorHandler;
 		
 		if (!TwitterAndroid.isLoggedIn())
@@ -62,8 +62,7 @@ public class TwitterInterface : AsynchronousInterface
 	
 	private static void ComposeMessage()
 	{
-		// Post handlers are removed on success or failure, but not when the input dialog is
-		// aborted.
+		// Post handlers are removed on success, on failure and when the input dialog is aborted.
 		TwitterManager.twitterPost += PostedMessage;
 		TwitterManager.twitterPostFailed += PostMessageFailed;
 		if (TwitterBinding.isTweetSheetSupported() && TwitterBinding.canUserTweet())
@@ -88,10 +87,16 @@ public class TwitterInterface : AsynchronousInterface
 	{
 		TwitterManager.twitterPost -= PostedMessage;
 		TwitterManager.twitterPostFailed -= PostMessageFailed;
+		if (ms_errorHandler != null)
+		{
+			ms_errorHandler (error);
+		}
 	}
 	
 	private static void ComposeMessageAbort(string text)
 	{
+		TwitterManager.twitterPost -= PostedMessage;
+		TwitterManager.twitterPostFailed -= PostMessageFailed;
 	}
 
 	private static void ComposeMessagePost(string text)
