@@ -23,7 +23,7 @@ public class HaveBuildingsVictoryCondition : VictoryCondition
 
 	public override float FractionComplete
 	{
-		get { return (float)NumberComplete / (float)m_buildingCountToHave; }
+		get { return (float)NumberComplete / m_buildingCountToHave; }
 	}
 	public override string ProgressMessage
 	{

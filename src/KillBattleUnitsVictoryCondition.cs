@@ -19,7 +19,7 @@ public class KillBattleUnitsVictoryCondition : VictoryCondition
 
 	public override float FractionComplete
 	{
-		get { return 1f - (float)m_battleUnitCountToKillRemaining / (float)m_battleUnitCountToKillTotal; }
+		get { return 1f - (float)m_battleUnitCountToKillRemaining / m_battleUnitCountToKillTotal; }
 	}
 	public override string ProgressMessage
 	{

@@ -19,7 +19,7 @@ public class KillBuildingsVictoryCondition : VictoryCondition
 
 	public override float FractionComplete
 	{
-		get { return 1f - (float)m_buildingCountToKillRemaining / (float)m_buildingCountToKillTotal; }
+		get { return 1f - (float)m_buildingCountToKillRemaining / m_buildingCountToKillTotal; }
 	}
 	public override string ProgressMessage
 	{

@@ -10,7 +10,7 @@ public class KillUnitsVictoryCondition : VictoryCondition
 	
 	public KillUnitsVictoryCondition (Side side, UnitType unitType, int unitCount, Level level, UILabel backgroundLabel) : base (side, backgroundLabel)
 	{
-		CreateIconLabel (unitType, (Side)(side == Side.Left ? -1 : 1));
+		CreateIconLabel (unitType, side);
 		m_unitTypeToKill = unitType;
 		m_unitCountToKillTotal = unitCount;
 		m_unitsToKillRemaining = unitCount;
@@ -20,7 +20,7 @@ public class KillUnitsVictoryCondition : VictoryCondition
 
 	public override float FractionComplete
 	{
-		get { return 1f - (float)m_unitsToKillRemaining / (float)m_unitCountToKillTotal; }
+		get { return 1f - (float)m_unitsToKillRemaining / m_unitCountToKillTotal; }
 	}
 	public override string ProgressMessage
 	{
