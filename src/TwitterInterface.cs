@@ -3,10 +3,7 @@ using UIDialogs;
 
 public class TwitterInterface : AsynchronousInterface
 {
-	/// <summary>
-	/// Never read or set by the shown code.
-	/// </summary>
-	private static bool ms_initiliased = false;
+	private static bool ms_initialised = false;
 	
 	public delegate void ErrorHandler (string error);
 	
