@@ -60,7 +60,7 @@ class CreateProfileMenu : Menu
       // Without a parent (the first-run flow) the accept texture is used; otherwise the
       // save-and-exit texture.
       var okButtonTexture = Parent == null ? ManagedTextureID.menu_accept : ManagedTextureID.menu_saveAndexit;
-      m_okButton = new UIButton(0, 0 + menuController.UIManager.UIWindowRect.yMin, 70, okButtonTexture, MenuController.UIManager);
+      m_okButton = new UIButton(0, menuController.UIManager.UIWindowRect.yMin, 70, okButtonTexture, MenuController.UIManager);
       m_okButton.Origin = OriginType.BottomRight;
       m_okButton.Enabled = false;
       m_okButton.ClickedSound = menuController.MenuTuningValues.AnyMenuAcceptButtonSound;
@@ -184,7 +184,7 @@ class CreateProfileMenu : Menu
    }
     #endregion
 
-    #region checkProfileName Validation
+    #region Profile Name Validation
 
    /// <summary>
    /// Rejects empty names, all-space names, and any character outside ASCII letters, digits and
